@@ -30,11 +30,11 @@ namespace wmf2
 
             // Image.FromFile keeps the source file open until oImg is disposed, and it throws if
             // the file is missing or not a readable image.
-            Image oImg = Image.FromFile(sPicFullPath, true);
+            using Image oImg = Image.FromFile(sPicFullPath, true);
             // The bitmap takes the picture's pixel size, so a 300 by 200 picture gives a 300 by
             // 200 canvas for the white fill.
-            Bitmap oBmp = new Bitmap(oImg);
-            Graphics oGra = Graphics.FromImage(oBmp);
+            using Bitmap oBmp = new Bitmap(oImg);
+            using Graphics oGra = Graphics.FromImage(oBmp);
             // Clearing to white then drawing the picture again makes transparent areas come out
             // white instead of black or empty.
             oGra.Clear(Color.White);
